@@ -12,22 +12,24 @@ public static class Program
     public static void Main()
     {
         BuildScene();
+        GameObject player = GameObject.Find("Player"), steered = GameObject.Find("Steered");
+        Animator animator = player.GetComponent<Animator>();
+        Text counter = GameObject.Find("CoinsCounter").GetComponent<Text>();
         string line;
         for (int frame = 1; !Engine.Quit && (line = Console.ReadLine()) != null; frame++)
         {
             Engine.Frame(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
-            GameObject player = GameObject.Find("Player"), steered = GameObject.Find("Steered");
-            Animator animator = player.GetComponent<Animator>();
             Console.WriteLine($"{frame} player {Show(player)} {animator.state ?? "-"} facing {(animator.transform.localScale.x < 0 ? "right" : "left")}"
-                + $" coins {Count<Collectable>()} flying {Count<CollectCoin>()} counter {GameObject.Find("CoinsCounter").GetComponent<Text>().text}"
-                + $" tiles [{string.Join(" ", Engine.Objects.Where(o => o.GetComponent<BGScroller>() != null).Select(o => $"{o.transform.position.x:0.00}"))}]"
+                + $" coins {With<Collectable>().Length} flying {With<CollectCoin>().Length} counter {counter.text}"
+                + $" tiles [{string.Join(" ", With<BGScroller>().Select(o => $"{o.transform.position.x:0.00}"))}]"
                 + $" steered {Show(steered)}");
         }
     }
 
     static string Show(GameObject o) => $"({o.transform.position.x:0.00}, {o.transform.position.y:0.00})";
 
-    static int Count<T>() where T : Component => Engine.Objects.Count(o => o.GetComponent<T>() != null);
+    // The scene's objects that carry a T.
+    public static GameObject[] With<T>() where T : Component => Engine.Objects.Where(o => o.GetComponent<T>() != null).ToArray();
 
     // Sets a script's serialized field by name, as loading a scene does.
     public static void Set(Component script, string field, object value)

@@ -18,11 +18,9 @@ public class JobTests
         }
     }
 
-    static GameObject[] With<T>() where T : Component => Engine.Objects.Where(o => o.GetComponent<T>() != null).ToArray();
-
     static (double, double) At(GameObject o) => (Math.Round(o.transform.position.x, 2), Math.Round(o.transform.position.y, 2));
 
-    static (double, double)[] Coins() => With<Collectable>().Select(At).ToArray();
+    static (double, double)[] Coins() => Program.With<Collectable>().Select(At).ToArray();
 
     [Fact]
     public void Walk_StaysOnTheGroundBetweenItsBounds()
@@ -75,9 +73,9 @@ public class JobTests
     {
         Program.BuildScene();
         Run(140);
-        Assert.Equal(new[] { (-14.0, -0.69), (41.88, -0.69) }, With<BGScroller>().Select(At));
+        Assert.Equal(new[] { (-14.0, -0.69), (41.88, -0.69) }, Program.With<BGScroller>().Select(At));
         Run(316);
-        Assert.Equal(new[] { (10.28, -0.69) }, With<BGScroller>().Select(At));
+        Assert.Equal(new[] { (10.28, -0.69) }, Program.With<BGScroller>().Select(At));
     }
 
     [Fact]
@@ -125,7 +123,7 @@ public class JobTests
         Run(46, "right");
         Assert.Equal("collected" + Environment.NewLine, log.ToString());
         Assert.Equal((4, "1"), (Coins().Length, GameObject.Find("CoinsCounter").GetComponent<Text>().text));
-        Assert.Equal((-2.25, -1.19), At(With<CollectCoin>().Single()));
+        Assert.Equal((-2.25, -1.19), At(Program.With<CollectCoin>().Single()));
         Run(7, "right");
         Assert.Equal("2", GameObject.Find("CoinsCounter").GetComponent<Text>().text);
     }
@@ -147,7 +145,7 @@ public class JobTests
     {
         Program.BuildScene();
         Run(46, "right");
-        Transform flying = With<CollectCoin>().Single().transform;
+        Transform flying = Program.With<CollectCoin>().Single().transform;
         Vector3 target = GameObject.Find("CoinsCounter").transform.position, start = flying.position;
         Run(1);
         Assert.Equal(0.2, Math.Round(Distance(start, target) - Distance(flying.position, target), 4));
