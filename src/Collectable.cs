@@ -33,8 +33,7 @@ public class Collectable : MonoBehaviour
             // Spawns the flying coin that animates toward the counter.
             Instantiate(m_coin, gameObject.transform.position, Quaternion.identity);
             // Requires an object named "Canvas" carrying a UIController.
-            var _UIController = GameObject.Find("Canvas").GetComponent<UIController>();
-            _UIController.UpdateCoinsCount();
+            GameObject.Find("Canvas").GetComponent<UIController>().UpdateCoinsCount();
         }
     }
 }
