@@ -34,9 +34,7 @@ public class InstantiateCoinsForm : MonoBehaviour
 
     private void RainbowForm() 
     {
-        float x, y;
-        x = gameObject.transform.position.x;
-        y = gameObject.transform.position.y;
+        float x = gameObject.transform.position.x;
         int first, second;
         // Odd counts need one more on the right to stay centred: 5 coins give i = -2..2, 4 coins
         // give -2..1.
@@ -55,8 +53,7 @@ public class InstantiateCoinsForm : MonoBehaviour
         {
             // The arc height ignores the spawner's own y; only x is offset by the spawner
             // position.
-            y = RainbowFunc(i, a, b);
-            Instantiate(m_coin, new Vector3(x + i, y, 0), Quaternion.identity);
+            Instantiate(m_coin, new Vector3(x + i, RainbowFunc(i, a, b), 0), Quaternion.identity);
         }
     }
 
@@ -67,15 +64,12 @@ public class InstantiateCoinsForm : MonoBehaviour
 
     private void LinearForm() 
     {
-        float x, y;
-        x = gameObject.transform.position.x;
-        y = gameObject.transform.position.y;
+        float x = gameObject.transform.position.x;
 
         for (int i = 0; i < m_maxCoins; i++)
         {
             // Likewise the line ignores the spawner y: with a = 1, b = 0, coin i sits at height i.
-            y = LinearFunc(i, a, b);
-            Instantiate(m_coin, new Vector3(x+i, y, 0), Quaternion.identity);
+            Instantiate(m_coin, new Vector3(x+i, LinearFunc(i, a, b), 0), Quaternion.identity);
         }
     }
 
@@ -99,10 +93,8 @@ public class InstantiateCoinsForm : MonoBehaviour
         {
             // After a wave the cooldown restarts at 3 seconds regardless of the serialized value.
             m_coolDown = 3;
-            int rand;
-            // The int overload excludes the max, so rand is 0 or 1.
-            rand = Random.Range(0, 2);
-            switch (rand) 
+            // The int overload excludes the max, so the choice is 0 or 1.
+            switch (Random.Range(0, 2))
             {
                 case 0:
                 {
